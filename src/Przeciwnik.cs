@@ -15,6 +15,8 @@ public class Przeciwnik : MonoBehaviour
     /// Retargeting every 0.5 s rather than every frame keeps path recalculation down.
     /// </summary>
     private float navigationUpdate = 0.5f;  //co ile sekund aktualizujemy cel nawigacji
+    private float czasDoCiosu = 0.0f;       //odlicza czas do kolejnego ciosu
+    private float ciosCo = 1.0f;            //co ile sekund zadaje cios, niezaleznie od liczby klatek
 
     private AudioSource zrodloDzwieku;
     public Animator animatorPostaci;
@@ -46,8 +48,11 @@ public class Przeciwnik : MonoBehaviour
             }
             Destroy(other.gameObject);
             zrodloDzwieku.Play();
-            // Zeroing velocity stops the body sliding while the death animation plays for 1 s.
+            // Stopping the agent, zeroing velocity and dropping the target keep the dying body in
+            // place and harmless while the death animation plays for 1 s.
             agent.velocity = Vector3.zero;
+            agent.isStopped = true;
+            kogoAtakuje = null;
             animatorPostaci.SetBool("zabity", true);
             Destroy(gameObject, 1.0f);
         }
@@ -74,9 +79,13 @@ public class Przeciwnik : MonoBehaviour
                 //jest wystarczajaco blisko zeby uderzyc, nie idz do przodu
                 animatorPostaci.SetBool("atakuje", true);
                 agent.isStopped = true;
-                // Runs every frame the enemy stays in range, so the HP lost depends on time spent
-                // close and the frame rate.
-                GameObject.FindGameObjectWithTag("kontroler").GetComponent<KontrolerGry>().zmniejszajHP();
+                // One HP at once, then one every ciosCo seconds while in range, whatever the frame rate.
+                czasDoCiosu -= Time.deltaTime;
+                if(czasDoCiosu <= 0)
+                {
+                    GameObject.FindGameObjectWithTag("kontroler").GetComponent<KontrolerGry>().zmniejszajHP();
+                    czasDoCiosu += ciosCo;
+                }
             }
             else
             {

@@ -155,9 +155,9 @@ public class patrolPoTrasie : MonoBehaviour
 
 		// Once hit it stops seeking and falls into the else branch, which resumes the agent. Speed
 		// 0 set on hit keeps it in place.
-		if(dystans <= zasięgWidzenia && jestemTrafiony == false) {
+		if(dystans <= zasięgWidzenia && jestemTrafiony == false
 			// Half the angle on each side. 45 degrees gives plus or minus 22.5 around forward.
-			if (Vector3.Angle (transform.forward, kierunekCeluAtaku) < kątWidzenia / 2) {
+			&& Vector3.Angle (transform.forward, kierunekCeluAtaku) < kątWidzenia / 2) {
 				transform.LookAt (celAtaku.transform);
 				//stop movement
 				agent.isStopped = true;
@@ -171,10 +171,9 @@ public class patrolPoTrasie : MonoBehaviour
 				if (IsInvoking ("wystrzelPocisk") == false) {
 					InvokeRepeating ("wystrzelPocisk", 0f, 1.1f);
 				}
-			}
 		} else {
-			// Also reached when the player is in range but outside the cone. That case is neither
-			// cancelled nor resumed, so the enemy keeps its current state.
+			// Also reached when the player is in range but outside the cone: it stops firing and
+			// walks on.
 			CancelInvoke("wystrzelPocisk");
 			agent.isStopped = false;
 			animatorNPC.SetBool("atakuje", false);

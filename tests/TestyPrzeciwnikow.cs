@@ -79,6 +79,13 @@ public class TestyPrzeciwnikow : Scena
         Assert.Equal(2, Ile("Respawn"));
         Blisko((korpus.transform.position - strzelec.pozycjaWylotuPocisku.position).normalized, pociski[1].GetComponent<Rigidbody>().velocity.normalized);
 
+        // W zasięgu, ale poza stożkiem widzenia: nie widzi go, więc idzie dalej i nie strzela.
+        korpus.transform.position = strzelec.transform.position + strzelec.transform.TransformDirection(Vector3.right * 10) + Vector3.up;
+        Graj(1.2f);
+        Assert.False(agent.isStopped);
+        Assert.False(animator.GetBool("atakuje"));
+        Assert.Equal(2, Ile("Finish"));
+
         korpus.transform.position = new Vector3(0, 1, 200);
         Vector3 stała = strzelec.transform.position;
         Graj(1.2f);
@@ -120,7 +127,7 @@ public class TestyPrzeciwnikow : Scena
     {
         var kontroler = Kontroler();
         var bohater = Obiekt("Bohater", 0, 0, 10, "bohater");
-        Przeciwnik(out var agent, out var animator);
+        var przeciwnik = Przeciwnik(out var agent, out var animator);
         Graj(0.4f);
         Assert.Equal(0, agent.remainingDistance);
         Graj(0.2f);
@@ -133,6 +140,20 @@ public class TestyPrzeciwnikow : Scena
         Assert.True(animator.GetBool("atakuje"));
         Assert.True(agent.isStopped);
         Assert.True(int.Parse(kontroler.tekstZHPBohatera.text) < 100);
+
+        // Sekunda w zasięgu zabiera tyle samo HP przy 60 i przy 30 klatkach na sekundę.
+        int hp = int.Parse(kontroler.tekstZHPBohatera.text);
+        Graj(1);
+        int przy60 = hp - int.Parse(kontroler.tekstZHPBohatera.text);
+        for (int i = 0; i < 30; i++) Host.Frame(1 / 30f);
+        Assert.Equal(przy60, hp - przy60 - int.Parse(kontroler.tekstZHPBohatera.text));
+
+        // Umierający przeciwnik już nie atakuje.
+        Pocisk(0, przeciwnik.transform.position.z);
+        Graj(1 / 60f);
+        hp = int.Parse(kontroler.tekstZHPBohatera.text);
+        Graj(0.9f);
+        Assert.Equal(hp, int.Parse(kontroler.tekstZHPBohatera.text));
     }
 
     [Fact]
@@ -141,14 +162,17 @@ public class TestyPrzeciwnikow : Scena
         var kontroler = Kontroler();
         Obiekt("Bohater", 0, 0, 50, "bohater");
         var przeciwnik = Przeciwnik(out _, out var animator);
+        Graj(0.6f);
         var pocisk1 = Pocisk(0, 1);
-        var pocisk2 = Pocisk(0, -1);
+        var pocisk2 = Pocisk(0, 0);
         Graj(1 / 60f);
         Assert.Equal("1", kontroler.tekstZPunktacją.text);
         Assert.True(pocisk1 == null && pocisk2 == null);
         Assert.True(przeciwnik.GetComponent<AudioSource>().isPlaying);
         Assert.True(animator.GetBool("zabity"));
+        Vector3 miejsce = przeciwnik.transform.position;
         Graj(0.9f);
+        Assert.Equal(miejsce, przeciwnik.transform.position);
         Assert.False(przeciwnik == null);
         Graj(0.2f);
         Assert.True(przeciwnik == null);
