@@ -145,6 +145,7 @@ public class TestyPrzeciwnikow : Scena
         int hp = int.Parse(kontroler.tekstZHPBohatera.text);
         Graj(1);
         int przy60 = hp - int.Parse(kontroler.tekstZHPBohatera.text);
+        Assert.True(przy60 > 0);
         for (int i = 0; i < 30; i++) Host.Frame(1 / 30f);
         Assert.Equal(przy60, hp - przy60 - int.Parse(kontroler.tekstZHPBohatera.text));
 
