@@ -33,8 +33,8 @@ public class DlaEfektowWybuchu: MonoBehaviour {
 
 		if(Input.GetButton("Jump") && mojKontroler.isGrounded) {
 			ruch.y = szybkoscSkoku;
-			((AudioSource)GetComponent<AudioSource>()).clip = klipSkoku;
-			((AudioSource)GetComponent<AudioSource>()).Play();
+			GetComponent<AudioSource>().clip = klipSkoku;
+			GetComponent<AudioSource>().Play();
 		}
 		
 		mojKontroler.Move(ruch * Time.deltaTime);
@@ -65,8 +65,8 @@ public class DlaEfektowWybuchu: MonoBehaviour {
 		// zniszczenie klocka i wydanie dzwieku
 		Object.Destroy(o);
 		
-		((AudioSource)GetComponent<AudioSource>()).clip = klipWybuchu;
-		((AudioSource)GetComponent<AudioSource>()).Play();
+		GetComponent<AudioSource>().clip = klipWybuchu;
+		GetComponent<AudioSource>().Play();
 		
 		// stworzyć wybuch i  dym
 		Object.Instantiate(wybuch, transform.position, transform.rotation);

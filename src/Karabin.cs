@@ -29,7 +29,7 @@ public class Karabin: MonoBehaviour {
 	
 	void wystrzelPocisk()
 	{
-		GameObject pocisk = Instantiate(prafabPocisku) as GameObject;
+		GameObject pocisk = Instantiate(prafabPocisku);
 		pocisk.transform.position = pozycjaWylotuPocisku.position;
 		// Direction comes from the parent's forward, so this object must always have a parent.
 		pocisk.GetComponent<Rigidbody>().velocity = transform.parent.forward * szybkoscPocisku;

@@ -42,7 +42,7 @@ public class KarabinV2zDźwiękiem: MonoBehaviour
     void wystrzelPocisk()
     {
         //Create instance of a bullet, then set its position
-        GameObject pocisk = Instantiate(prafabPocisku) as GameObject;
+        GameObject pocisk = Instantiate(prafabPocisku);
         pocisk.transform.position = pozycjaWylotuPocisku.position;
 
         //Then make our new bullet fire forward

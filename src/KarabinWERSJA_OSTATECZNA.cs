@@ -50,7 +50,7 @@ public class KarabinWERSJA_OSTATECZNA: MonoBehaviour
         Instantiate(błysk, pozycjaWylotuPocisku.position, pozycjaBłysku.rotation);
 
         //Create instance of a bullet, then set its position
-        GameObject pocisk = Instantiate(prafabPocisku) as GameObject;
+        GameObject pocisk = Instantiate(prafabPocisku);
         pocisk.transform.position = pozycjaWylotuPocisku.position;
 
         //Then make our new bullet fire forward

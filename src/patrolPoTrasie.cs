@@ -186,7 +186,7 @@ public class patrolPoTrasie : MonoBehaviour
 		Instantiate(błysk, pozycjaWylotuPocisku.position, pozycjaBłysku.rotation);
 
 		// tworzenie pocisku
-		GameObject pocisk = Instantiate(prafabPocisku) as GameObject;
+		GameObject pocisk = Instantiate(prafabPocisku);
 		pocisk.transform.position = pozycjaWylotuPocisku.position;
 		// The muzzle is pointed at the player after the bullet is placed but before its velocity
 		// is set, so the shot goes toward the player.
