@@ -44,7 +44,6 @@ public class DlaEfektowWybuchu: MonoBehaviour {
 	void OnControllerColliderHit(ControllerColliderHit hit) {
 
 		Rigidbody body = hit.collider.attachedRigidbody;
-		Object o = hit.gameObject;
 
 		// nie dzieje się nic jeśli to ciało sztywne obiektu mającego spadać
 		if (body == null || body.isKinematic) 
@@ -63,7 +62,7 @@ public class DlaEfektowWybuchu: MonoBehaviour {
 		Vector3 kierunekPchania = new Vector3 (hit.moveDirection.x, 0.0f, 0.0f);
 		
 		// zniszczenie klocka i wydanie dzwieku
-		Object.Destroy(o);
+		Object.Destroy(hit.gameObject);
 		
 		GetComponent<AudioSource>().clip = klipWybuchu;
 		GetComponent<AudioSource>().Play();
