@@ -49,18 +49,18 @@ public class KontrolerPostaci : MonoBehaviour {
 		//**************celownik myszy
 
 		//tworzymy promień od kamery
-		RaycastHit coŻyliTrafione;
+		RaycastHit trafienie;
 		Ray trajektoria = Camera.main.ScreenPointToRay (Input.mousePosition);
 
 		//Jeżeli promień coś trafił (trafienie zlicza nam funckja Raycast) i trafił w coś co nie jest aktualnyCelPatrzenia, to dawaj
-		if (Physics.Raycast (trajektoria, out coŻyliTrafione, 1000, maskaWarstwy, QueryTriggerInteraction.Ignore) && 
-			coŻyliTrafione.point != aktualnyCelPatrzenia) {
+		if (Physics.Raycast (trajektoria, out trafienie, 1000, maskaWarstwy, QueryTriggerInteraction.Ignore) && 
+			trafienie.point != aktualnyCelPatrzenia) {
 
-			aktualnyCelPatrzenia = coŻyliTrafione.point;
+			aktualnyCelPatrzenia = trafienie.point;
 
 			//bohater patrzy poziomo - pomijamy wysokość trafionego punktu
-			Vector3 skoryguj_kat_patrzenia = new Vector3 (coŻyliTrafione.point.x,
-				transform.position.y, coŻyliTrafione.point.z);
+			Vector3 skoryguj_kat_patrzenia = new Vector3 (trafienie.point.x,
+				transform.position.y, trafienie.point.z);
 
 			//Tworzymy rotację w naszym kontrolerze
 			Quaternion nowaRotacjaPostaci = Quaternion.LookRotation
