@@ -1,4 +1,4 @@
-using System.Collections.Generic;using UnityEngine.SceneManagement;
+using UnityEngine.SceneManagement;
 using UnityEngine;
 
 /// <summary>
